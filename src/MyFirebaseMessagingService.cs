@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Util;
+using Firebase.Messaging;
+
+namespace TorreRio.Droid
+{
+    [Service]
+    [IntentFilter(new[] { "com.google.firebase.MESSAGING_EVENT" })]
+    public partial class MyFirebaseMessagingService : FirebaseMessagingService
+    {
+        const string TAG = "MyFirebaseMsgService";
+
+        /// <summary>
+        /// Ons the message received.
+        /// </summary>
+        /// <param name="message">Message.</param>
+        public override void OnMessageReceived(RemoteMessage message)
+        {
+            // Notification messages send their body text. Data-only messages fall back to the
+            // first data value.
+            RemoteMessage.Notification not = message.GetNotification();
+            Log.Debug(TAG, "From: " + message.From);
+            if (message.GetNotification() != null)
+            {
+                Log.Debug(TAG, "Notification Message Body: " + message.GetNotification().Body);
+                SendNotification(message.GetNotification().Body);
+                return;
+            }
+
+            // First throws if the data payload is empty.
+            SendNotification(message.Data.Values.First());
+        }
+
+        /// <summary>
+        /// Sends the notification.
+        /// </summary>
+        /// <param name="messageBody">Message body.</param>
+        private void SendNotification(string messageBody)
+        {
+            Intent intent = new Intent(this, typeof(MainActivity));
+            intent.AddFlags(ActivityFlags.ClearTop);
+
+            // A OneShot pending intent works only once, and request code 0 means a new
+            // notification replaces the intent of the last one.
+            PendingIntent pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.OneShot);
+
+            string[] parts = messageBody.Split('|');
+            // When there are fewer than three parts the picture is null.
+            Android.Graphics.Bitmap picture = parts.Length > 2 ? getBitmapFromURL(parts[2]) : null;
+
+            var notificationBuilder = new Notification.Builder(this)
+                .SetContentTitle("Rudraskha-Ratna")
+                .SetSmallIcon(Resource.Drawable.appi)
+                .SetContentText(parts[0])
+                .SetAutoCancel(true)
+                .SetContentIntent(pendingIntent)
+                .SetStyle(new Notification.BigPictureStyle().BigPicture(picture));
+
+            var notificationManager = NotificationManager.FromContext(this);
+
+            // A fixed id of 0 means each new notification replaces the one shown before.
+            notificationManager.Notify(0, notificationBuilder.Build());
+        }
+    }
+}
