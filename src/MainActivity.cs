@@ -1,17 +1,12 @@
 using Android.App;
 using Android.Content.PM;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Android.OS;
 using Android.Content;
 using System;
-using Android.Gms.Common;
 using WindowsAzure.Messaging;
 using Acr.UserDialogs;
-using Com.Android.DeskClock;
-using Java.Nio;
-using Java.Net;
 using static Android.Net.ConnectivityManager;
 using System.Net.Http;
 using Newtonsoft.Json;
@@ -22,7 +17,7 @@ namespace TorreRio.Droid
     /// Orientation and screen size changes are handled here, so rotating the device does not run
     /// OnCreate again along with its network call.
     /// </summary>
-    [Activity(Label = "Dravatro Centre",Icon = "@drawable/appi", Theme = "@style/MainTheme", ConfigurationChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation)]
+    [Activity(Label = "Dravatro Centre", MainLauncher = true, Icon = "@drawable/appi", Theme = "@style/MainTheme", ConfigurationChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation)]
     public class MainActivity : Xamarin.Forms.Platform.Android.FormsAppCompatActivity
     {
         /// <summary>
@@ -99,7 +94,7 @@ namespace TorreRio.Droid
             {
                 AlertDialog.Builder alert = new AlertDialog.Builder(this);
 
-                var apiUrl = "http://203.0.113.10/DravatroApi/Dravatro_Masters/GetAndroidVersion";
+                var apiUrl = (Environment.GetEnvironmentVariable("DRAVATRO_API_URL") ?? "http://203.0.113.10/DravatroApi") + "/Dravatro_Masters/GetAndroidVersion";
                 HttpClient httpClien = new HttpClient();
 
                 HttpResponseMessage response = httpClien.GetAsync(apiUrl).Result;

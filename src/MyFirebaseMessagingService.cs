@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net.Http;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -31,8 +32,9 @@ namespace TorreRio.Droid
                 return;
             }
 
-            // First throws if the data payload is empty.
-            SendNotification(message.Data.Values.First());
+            // A message with neither a notification nor data shows nothing.
+            if (message.Data.Count > 0)
+                SendNotification(message.Data.Values.First());
         }
 
         /// <summary>
@@ -64,6 +66,27 @@ namespace TorreRio.Droid
 
             // A fixed id of 0 means each new notification replaces the one shown before.
             notificationManager.Notify(0, notificationBuilder.Build());
+        }
+
+        /// <summary>
+        /// Downloads the picture at the address.
+        /// </summary>
+        /// <returns>The picture, or null when it can't be downloaded or decoded.</returns>
+        /// <param name="src">The picture's address.</param>
+        public Android.Graphics.Bitmap getBitmapFromURL(string src)
+        {
+            try
+            {
+                using (HttpClient client = new HttpClient())
+                {
+                    return Android.Graphics.BitmapFactory.DecodeStream(client.GetStreamAsync(src).Result);
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Debug(TAG, "Picture not downloaded: " + ex.Message);
+                return null;
+            }
         }
     }
 }
