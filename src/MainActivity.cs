@@ -46,7 +46,7 @@ namespace TorreRio.Droid
                  long v = CheckVersion();
 
                 // The installed versionCode is compared with the server value, so 5 < 6 asks for
-                // an update. A failed response returns 0 and never triggers the dialog.
+                // an update. A failed request returns 0 and never triggers the dialog.
                 if (AppVersionName() < v)
                 {
                     alert.SetTitle("Alert,We have a new version.Please Update");
@@ -95,9 +95,9 @@ namespace TorreRio.Droid
                 AlertDialog.Builder alert = new AlertDialog.Builder(this);
 
                 var apiUrl = (Environment.GetEnvironmentVariable("DRAVATRO_API_URL") ?? "http://203.0.113.10/DravatroApi") + "/Dravatro_Masters/GetAndroidVersion";
-                HttpClient httpClien = new HttpClient();
+                using HttpClient httpClien = new HttpClient();
 
-                HttpResponseMessage response = httpClien.GetAsync(apiUrl).Result;
+                using HttpResponseMessage response = httpClien.GetAsync(apiUrl).Result;
                 if (response.IsSuccessStatusCode)
                 {
                     return JsonConvert.DeserializeObject<long>(response.Content.ReadAsStringAsync().Result);
@@ -106,9 +106,9 @@ namespace TorreRio.Droid
                     return 0;
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw ex;
+                return 0;
             }
         }
 

@@ -29,13 +29,12 @@ namespace TorreRio.Droid
                 // field so that data can return it.
                 refreshedToken = FirebaseInstanceId.Instance.Token;
                 Log.Debug(TAG, "FCM token: " + refreshedToken);
-                // Any failure while reading or registering is swallowed, so the token may stay
-                // null and no error is reported.
+                // A failure while reading or registering is logged, and the token may stay null.
                 SendRegistrationToServer(refreshedToken);
             }     
             catch(Exception ex)
             {
-               
+                Log.Error(TAG, ex.ToString());
             }
         }
 
@@ -65,7 +64,7 @@ namespace TorreRio.Droid
                 // Register with Notification Hubs
                 hub = new NotificationHub("DravatroRatnaHub",
                                           "Endpoint=sb://your-namespace.servicebus.windows.net/;SharedAccessKeyName=DefaultListenSharedAccessSignature;SharedAccessKey=<your-shared-access-key>",
-                                          this);
+                                          Application.Context);
 
                 var tags = new System.Collections.Generic.List<string>();
                 // The registration uses an empty tag list, so this device only receives messages
@@ -76,7 +75,7 @@ namespace TorreRio.Droid
 
             catch(Exception ex)
             {
-
+                Log.Error(TAG, ex.ToString());
             }
 
         }

@@ -20,6 +20,7 @@ namespace Android.Util
     public static class Log
     {
         public static void Debug(string tag, string message) => Console.Error.WriteLine(tag + ": " + message);
+        public static void Error(string tag, string message) => Debug(tag, message);
     }
 }
 
@@ -96,6 +97,11 @@ namespace Android.App
     }
 
     public class Service : Context { }
+
+    public static class Application
+    {
+        public static Context Context { get; } = new Context();
+    }
 
     public class AlertDialog
     {
@@ -175,7 +181,7 @@ namespace Android.Graphics
                 var image = StbImageSharp.ImageResult.FromMemory(bytes.ToArray());
                 return new Bitmap { Width = image.Width, Height = image.Height };
             }
-            catch (Exception)
+            catch
             {
                 return null;
             }

@@ -71,10 +71,12 @@ public class JobsTests : IClassFixture<Server>
         Assert.True(activity.IsFinishing);
     }
 
-    [Fact]
-    public void LaunchAfterFailedResponseShowsNoDialog()
+    [Theory]
+    [InlineData("{0}/Missing")]
+    [InlineData("http://127.0.0.1:1")]
+    public void LaunchAfterFailedRequestShowsNoDialog(string url)
     {
-        Environment.SetEnvironmentVariable("DRAVATRO_API_URL", server.Address + "/Missing");
+        Environment.SetEnvironmentVariable("DRAVATRO_API_URL", string.Format(url, server.Address));
         Assert.IsType<TorreRio.App>(Host.Launch().LoadedApplication);
         Assert.Empty(AlertDialog.Shown);
     }
