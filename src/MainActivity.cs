@@ -47,7 +47,7 @@ namespace TorreRio.Droid
 
                 // The installed versionCode is compared with the server value, so 5 < 6 asks for
                 // an update. A failed request returns 0 and never triggers the dialog.
-                if (AppVersionName() < v)
+                if (AppVersionCode() < v)
                 {
                     alert.SetTitle("Alert,We have a new version.Please Update");
                     alert.SetPositiveButton("OK", (senderAlert, args) =>
@@ -79,13 +79,11 @@ namespace TorreRio.Droid
             LoadApplication(new App(new AndroidInitializer()));
         }
 
-        public int AppVersionName()
+        public int AppVersionCode()
         {
             var context = Xamarin.Forms.Forms.Context;
             var manager = context.PackageManager;
-            // This is the integer versionCode and not the version name string.
-            int versionCode = manager.GetPackageInfo(context.PackageName, 0).VersionCode;
-            return versionCode;
+            return manager.GetPackageInfo(context.PackageName, 0).VersionCode;
         }
         public long CheckVersion()
         {
