@@ -90,12 +90,10 @@ namespace TorreRio.Droid
 
             try
             {
-                AlertDialog.Builder alert = new AlertDialog.Builder(this);
-
                 var apiUrl = (Environment.GetEnvironmentVariable("DRAVATRO_API_URL") ?? "http://203.0.113.10/DravatroApi") + "/Dravatro_Masters/GetAndroidVersion";
-                using HttpClient httpClien = new HttpClient();
+                using HttpClient httpClient = new HttpClient();
 
-                using HttpResponseMessage response = httpClien.GetAsync(apiUrl).Result;
+                using HttpResponseMessage response = httpClient.GetAsync(apiUrl).Result;
                 if (response.IsSuccessStatusCode)
                 {
                     return JsonConvert.DeserializeObject<long>(response.Content.ReadAsStringAsync().Result);
