@@ -23,7 +23,6 @@ namespace TorreRio.Droid
         {
             // Notification messages send their body text. Data-only messages fall back to the
             // first data value.
-            RemoteMessage.Notification not = message.GetNotification();
             Log.Debug(TAG, "From: " + message.From);
             if (message.GetNotification() != null)
             {
