@@ -43,11 +43,11 @@ namespace TorreRio.Droid
             if (Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
             {
                  // The version request blocks the main thread until the server responds.
-                 long v = CheckVersion();
+                 long latestVersion = CheckVersion();
 
                 // The installed versionCode is compared with the server value, so 5 < 6 asks for
                 // an update. A failed request returns 0 and never triggers the dialog.
-                if (AppVersionCode() < v)
+                if (AppVersionCode() < latestVersion)
                 {
                     alert.SetTitle("Alert,We have a new version.Please Update");
                     alert.SetPositiveButton("OK", (senderAlert, args) =>
